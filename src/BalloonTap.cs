@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections.Generic;using System.Linq;
+
+public class BalloonTap : MonoBehaviour
+{
+    /// <summary>
+    /// The clip is shared by all balloons and loaded on first tap only.
+    /// </summary>
+    static AudioClip s;
+	// Use this for initialization
+	void Start ()
+        {
+        }
+    
+	// Update is called once per frame
+	void Update ()
+        {
+	}
+    
+    void OnMouseUpAsButton()
+    {
+        if(!Main.instance.CanTapObjects()){
+            return;
+        }
+        // If the clip is missing, the balloon is left in place instead of being destroyed
+        // silently.
+        if(s==null){
+            s=Resources.Load<AudioClip>("balloon");
+        }
+        if(s==null){
+            return;
+        }
+        // PlayClipAtPoint makes its own temporary source, so the sound keeps playing after this
+        // object is destroyed.
+        AudioSource.PlayClipAtPoint(s, Main.instance.MainCamera.transform.position,1);
+        Destroy(gameObject);
+    }
+}

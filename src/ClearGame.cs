@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections.Generic;using System.Linq;
+
+public class ClearGame : MonoBehaviour
+{
+    // Use this for initialization
+    void Start ()
+        {
+            // Runs once, as soon as the object holding it is loaded.
+            UserData.instance.ClearGame();
+        }
+    
+    // Update is called once per frame
+    void Update ()
+    {
+
+    }
+}

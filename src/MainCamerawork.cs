@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+
+public class MainCamerawork : MonoBehaviour {
+
+	float targetZ = 0f;
+
+	// Use this for initialization
+	void Start () {
+		StartCoroutine(Update1Sec());
+	}
+
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	/// <summary>
+	/// Rotates slowly toward minus the scene number, 0.01 degrees every 0.1 s.
+	/// </summary>
+	IEnumerator Update1Sec() {
+		while(true) {
+			targetZ = -UserData.instance.data.scene;
+
+			Debug.Log("targetZ" + targetZ);
+			Debug.Log("transform.localRotation.z" + transform.localRotation.z);
+
+			// Compares a quaternion component, not an angle in degrees.
+			if(transform.localRotation.z >targetZ) {
+				transform.Rotate(0, 0, -.01f);
+			}
+			
+			yield return new WaitForSeconds(0.1f);
+		}
+	}
+
+
+}

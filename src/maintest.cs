@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Linq;
+
+public class maintest : MonoBehaviour {
+
+	string val = string.Empty;
+	string num = "0";
+	string ending = "1";
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	/// <summary>
+	/// Start screen for jumping straight to a given scene, ending and clear count.
+	/// </summary>
+	void OnGUI () {
+		val = GUILayout.TextField(val);
+		num = GUILayout.TextField(num);
+		ending = GUILayout.TextField(ending);
+
+		if(GUILayout.Button("Enter")) {
+			// An unmatched index gives null and the next line throws.
+			var n = ScenarioData.Masters.Where(m => m.index == val).FirstOrDefault();
+			UserData.instance.data.scene = n.id;
+			UserData.instance.data.WatchingEnding = int.Parse(ending);
+			// Needs the scene set first so NowScenario returns the chosen entry.
+			UserData.instance.data.sceneend = TimeHelper.TickSec() + UserData.instance.NowScenario().waitsec;
+			// int.Parse throws on non-numeric input.
+			UserData.instance.data.clearcnt = int.Parse(num);
+			
+			Application.LoadLevel("main");
+		}
+	}
+}
