@@ -14,7 +14,11 @@ public class AppStringHelper : ScriptableObject {
 	public static void init () {
 		if(_init) { return; }
 		_init = true;
-		load();
+		// Runs the fetch to its end, so LoadedData is parsed before the first getter reads it.
+		for(IEnumerator e = load(); e.MoveNext(); ) {
+			WWW w = e.Current as WWW;
+			while(w != null && !w.isDone) {}
+		}
 	}
 	/// <summary>
 	/// The asset text is used as the address to fetch, and the response body is parsed with '}' and
@@ -25,8 +29,6 @@ public class AppStringHelper : ScriptableObject {
 		if(txtast != null) {
 			WWW w = new WWW(txtast.text);
 			yield return w;
-			// LoadedData stays null until this fetch completes, so getters must not be read before
-			// then.
 			LoadedData = HashtableHelper.ParseStrToTable(w.text,'}','{');
 		}
 	}

@@ -171,7 +171,7 @@ public class Main : MonoBehaviour
     /// Height follows val, while the width stays fixed at 0.6 of the saved width.
     /// </summary>
     void SetCameraPress(float val){
-        float cx = ( 1.0f - 0.7f * DefaultMainCameraAspect.width) / 2.0f;
+        float cx = ( 1.0f - 0.6f * DefaultMainCameraAspect.width) / 2.0f;
         float cy = ( 1.0f - val * DefaultMainCameraAspect.height ) / 2.0f;
         
         

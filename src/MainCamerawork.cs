@@ -24,8 +24,8 @@ public class MainCamerawork : MonoBehaviour {
 			Debug.Log("targetZ" + targetZ);
 			Debug.Log("transform.localRotation.z" + transform.localRotation.z);
 
-			// Compares a quaternion component, not an angle in degrees.
-			if(transform.localRotation.z >targetZ) {
+			// Compares the signed z angle in degrees with the target.
+			if(Mathf.DeltaAngle(0f, transform.localEulerAngles.z) >targetZ) {
 				transform.Rotate(0, 0, -.01f);
 			}
 			

@@ -89,9 +89,8 @@ public class UserData {
 		var context = new LoadContext (serializer );
 		// StoredDataクラスのこのメンバにロードする
 		byte[] LoadedMsgPack = context.Load <byte[]> ();
-		// This logs the scene held before loading, since data is replaced only on the next line.
-		Debug.Log("Loaded Scene " + data.scene);
 		data = MsgPackHelper.UnPack(LoadedMsgPack, typeof(StoredData)) as StoredData;
+		Debug.Log("Loaded Scene " + data.scene);
 		AfterLoad();
 	}
 	public void AfterLoad(){
