@@ -47,7 +47,7 @@ namespace UnityEngine
 					if (type == null) {
 						throw new FormatException("No component type " + name);
 					}
-					fields.Add(new KeyValuePair<Component, JsonData>(type == typeof(Transform) ? g.transform : g.AddComponent(type), c));
+					fields.Add(new KeyValuePair<Component, JsonData>(g.AddComponent(type), c));
 				}
 			}
 			if (node.ContainsKey("children")) {
