@@ -50,11 +50,6 @@ namespace UnityEngine
 		internal bool asset, keep, active = true;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, null, false)
-		{
-			Engine.roots.Add(this);
-		}
 		internal GameObject(string name, Transform parent, bool asset)
 		{
 			this.name = name;
