@@ -47,9 +47,14 @@ public class iTween : MonoBehaviour
 		iTween t = Launch(target, "value", args, new Vector3(Number(args["from"]), 0, 0));
 		t.to = new Vector3(Number(args["to"]), 0, 0);
 	}
-	public static void Stop(GameObject target)
+	public static void Stop(GameObject target) { End(target, null); }
+
+	/// <summary>
+	/// Ends the tweens of that kind on the object, or all of them for null, before their next frame.
+	/// </summary>
+	static void End(GameObject target, string kind)
 	{
-		foreach (iTween t in target.components.OfType<iTween>().ToArray()) {
+		foreach (iTween t in target.components.OfType<iTween>().Where(t => kind == null || t.kind == kind).ToArray()) {
 			t.enabled = false;
 			Destroy(t);
 		}
@@ -57,10 +62,7 @@ public class iTween : MonoBehaviour
 
 	static iTween Launch(GameObject target, string kind, Hashtable args, Vector3 from)
 	{
-		foreach (iTween old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToArray()) {
-			old.enabled = false;
-			Destroy(old);
-		}
+		End(target, kind);
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.args = args;

@@ -51,11 +51,14 @@ public abstract class GameTest : IDisposable
 
 	protected static UserData User { get { return UserData.instance; } }
 	protected static void NewPlayer() { typeof(UserData).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
-	protected static int SavedScene()
+	/// <summary>
+	/// What a new run reads back from the save.
+	/// </summary>
+	protected static UserData.StoredData Saved()
 	{
 		UserData saved = new UserData();
 		saved.Load();
-		return saved.data.scene;
+		return saved.data;
 	}
 
 	protected static void Run(float seconds)

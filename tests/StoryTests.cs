@@ -36,7 +36,7 @@ public class StoryTests : GameTest
 		Assert.False(Get<UIButton>("ProgressButton").isEnabled);
 		FillGauge();
 		Assert.Equal(2, User.data.scene);
-		Assert.Equal(2, SavedScene());
+		Assert.Equal(2, Saved().scene);
 		Assert.True(Get<UIButton>("ProgressButton").isEnabled);
 		Tap("ProgressButton");
 		Assert.Equal(4, User.data.scene);
@@ -48,7 +48,7 @@ public class StoryTests : GameTest
 		Assert.Equal(6, User.data.scene);
 		Assert.NotNull(Find("CoverPanel/DiaryWindow"));
 		FillGauge();
-		Assert.Equal(7, SavedScene());
+		Assert.Equal(7, Saved().scene);
 		Assert.Null(Find("DiaryWindow"));
 		Assert.NotNull(Find("ActorsField/end"));
 		Run(20);
@@ -61,20 +61,18 @@ public class StoryTests : GameTest
 	public void SaveIsReadBackAndANewPlayerStartsAtTheBeginning()
 	{
 		ScenarioData.LoadMasters();
-		UserData fresh = new UserData();
-		fresh.Load();
-		Assert.Equal(1, fresh.data.scene);
-		Assert.Equal(1, fresh.data.WatchingEnding);
-		Assert.True(fresh.data.BGMOn && fresh.data.SEOn);
+		UserData.StoredData fresh = Saved();
+		Assert.Equal(1, fresh.scene);
+		Assert.Equal(1, fresh.WatchingEnding);
+		Assert.True(fresh.BGMOn && fresh.SEOn);
 		User.data.scene = 7;
 		User.data.clearcnt = 2;
 		User.Save();
 		Assert.DoesNotContain(User.data.UniqueKey, File.ReadAllText(Path.Combine(Engine.persistentDataPath, "UserData")));
-		UserData back = new UserData();
-		back.Load();
-		Assert.Equal(7, back.data.scene);
-		Assert.Equal(2, back.data.clearcnt);
-		Assert.Equal(User.data.UniqueKey, back.data.UniqueKey);
+		UserData.StoredData back = Saved();
+		Assert.Equal(7, back.scene);
+		Assert.Equal(2, back.clearcnt);
+		Assert.Equal(User.data.UniqueKey, back.UniqueKey);
 		Assert.Contains("Loaded Scene 7", log.ToString());
 		NewPlayer();
 		Engine.LoadLevel("title");
@@ -180,7 +178,7 @@ public class StoryTests : GameTest
 		Tap("ReturnButton");
 		Assert.Equal("main", Application.loadedLevelName);
 		Assert.Equal(1, User.data.clearcnt);
-		Assert.Equal(1, SavedScene());
+		Assert.Equal(1, Saved().scene);
 		StartMain(9, 1, 2);
 		Tap("ProgressButton");
 		Run(0.1f);
@@ -226,9 +224,7 @@ public class StoryTests : GameTest
 		Tap("SoundButton");
 		Assert.Equal("OFF", Get<UILabel>("SoundButton/Label").text);
 		Assert.Equal(0, NGUITools.soundVolume);
-		UserData saved = new UserData();
-		saved.Load();
-		Assert.False(saved.data.BGMOn);
+		Assert.False(Saved().BGMOn);
 		Tap("Balloon");
 		Assert.DoesNotContain("sound", Said());
 		Tap("SoundButton");

@@ -268,18 +268,18 @@ namespace UnityEngine
 			c.gameObject.components.Remove(c);
 		}
 
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static void Send(MonoBehaviour b, string name, object arg = null)
 		{
 			Type type = b.GetType();
 			MethodInfo m;
-			if (!methods.TryGetValue(type.FullName + "." + name, out m)) {
+			if (!methods.TryGetValue((type, name), out m)) {
 				for (Type t = type; t != null && m == null; t = t.BaseType) {
 					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 				}
-				methods[type.FullName + "." + name] = m;
+				methods[(type, name)] = m;
 			}
 			if (m == null) {
 				return;
