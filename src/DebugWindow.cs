@@ -58,10 +58,10 @@ public class DebugWindow : MonoBehaviour {
 			
 			
 			if( checksec > 0 ) {
-				// 平均
+				// 平均: sum holds the seconds after the first
 				sum += lastFps;
 				checksec += 1;
-				avg = Mathf.RoundToInt((float)sum / (float)checksec);
+				avg = Mathf.RoundToInt((float)sum / (float)(checksec - 1));
 			
 				// 最大
 				max = Mathf.Max( lastFps, max );

@@ -203,11 +203,12 @@ public class Main : MonoBehaviour
             }
             ProgressScenario();
             ProgressButton.isEnabled=false;
+            // Cleared before the immediate tick, so a following type 4 scene shows its select
+            // target once.
+            Progressed=false;
             // An immediate tick refreshes the button and gauge for the new scene without waiting
             // up to 0.1 s.
             OnSecTicked();
-            // Cleared so a following type 4 scene shows its select target again.
-            Progressed=false;
 
             ProgressButtonSprite.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
 		    iTween.Stop(ProgressButtonSprite);

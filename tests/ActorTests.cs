@@ -203,7 +203,7 @@ public class ActorTests : GameTest
 		for (int i = 0; i < 9; i++) {
 			Engine.Step(0.25f);
 		}
-		Assert.Contains(Engine.drawn, d => d.StartsWith("label FPS: 4, ") && d.EndsWith("Max: 4, Min: 4"));
+		Assert.Contains(Engine.drawn, d => d == "label FPS: 4, Avg: 4, Max: 4, Min: 4");
 	}
 
 	[Fact]

@@ -42,7 +42,8 @@ public class StoryTests : GameTest
 		Assert.Equal(4, User.data.scene);
 		Assert.NotNull(Find("CoverPanel/DeadsceneWindow"));
 		Run(0.2f);
-		Assert.NotNull(Find("CoverPanel/SelectTarget"));
+		Transform cover = Find("CoverPanel").transform;
+		Assert.Single(Enumerable.Range(0, cover.childCount), i => cover.GetChild(i).name == "SelectTarget(Clone)");
 		Assert.Null(Find("AnotherEndSelectTarget"));
 		Tap("SelectTarget");
 		Assert.Equal(6, User.data.scene);
