@@ -203,7 +203,7 @@ public class ActorTests : GameTest
 		for (int i = 0; i < 9; i++) {
 			Engine.Step(0.25f);
 		}
-		Assert.Contains(Engine.drawn, d => d == "label FPS: 4, Avg: 4, Max: 4, Min: 4");
+		Assert.Contains("label FPS: 4, Avg: 4, Max: 4, Min: 4", Engine.drawn);
 	}
 
 	[Fact]
