@@ -24,14 +24,16 @@ public class maintest : MonoBehaviour {
 		ending = GUILayout.TextField(ending);
 
 		if(GUILayout.Button("Enter")) {
-			// An unmatched index gives null and the next line throws.
 			var n = ScenarioData.Masters.Where(m => m.index == val).FirstOrDefault();
+			// An unmatched index, or non-numeric input that int.Parse throws on, changes nothing.
+			if(n == null) { return; }
+			int endingNo = int.Parse(ending);
+			int count = int.Parse(num);
 			UserData.instance.data.scene = n.id;
-			UserData.instance.data.WatchingEnding = int.Parse(ending);
+			UserData.instance.data.WatchingEnding = endingNo;
 			// Needs the scene set first so NowScenario returns the chosen entry.
 			UserData.instance.data.sceneend = TimeHelper.TickSec() + UserData.instance.NowScenario().waitsec;
-			// int.Parse throws on non-numeric input.
-			UserData.instance.data.clearcnt = int.Parse(num);
+			UserData.instance.data.clearcnt = count;
 			
 			Application.LoadLevel("main");
 		}
