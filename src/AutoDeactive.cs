@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;using System.Linq;
+using System.Collections.Generic;
 
 /// <summary>
 /// Deactivates its object a set number of seconds after each enable.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Collections.Generic;using System.Linq;
+using System.Collections.Generic;
 
 /// <summary>
 /// Shows ON or OFF on the attached UILabel.

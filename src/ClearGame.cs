@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Collections.Generic;using System.Linq;
+using System.Collections.Generic;
 
 public class ClearGame : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Collections.Generic;using System.Linq;
+using System.Collections.Generic;
 
 /// <summary>
 /// Destroys target when tapped, either through NGUI's OnClick or through a collider.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;using System.Linq;
+using System.Collections.Generic;
 
 /// <summary>
 /// Death-scene overlay: taps are ignored for 4 s, then one tap fades it out and closes it 8 s

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;using System.Linq;
+using System.Collections.Generic;
 
 /// <summary>
 /// Destroys this object once the saved scene reaches or passes scene.

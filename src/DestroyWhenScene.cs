@@ -1,5 +1,6 @@
 using UnityEngine;
-using System.Collections;using System.Linq;
+using System.Collections;
+using System.Linq;
 
 /// <summary>
 /// Survives level loads and destroys itself on entering any level named in list.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
 
 /// <summary>
 /// Runs in edit mode too, so the downloads start in the editor as well.
