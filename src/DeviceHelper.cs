@@ -15,8 +15,7 @@ public class DeviceHelper : ScriptableObject {
 
 		// The Java class is only touched on Android; elsewhere _isKindle stays false.
 		if(_platform == RuntimePlatform.Android) {
-			var tmp = new AndroidJavaClass("android.os.Build");
-			string manufacturer = tmp.GetStatic<string>("MANUFACTURER");
+			string manufacturer = new AndroidJavaClass("android.os.Build").GetStatic<string>("MANUFACTURER");
 			_isKindle = (manufacturer == "Amazon");
 		}
 	}

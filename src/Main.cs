@@ -421,7 +421,7 @@ public class Main : MonoBehaviour
         }
         OpenDiary=true;
 
-        GameObject parentObj = NGUITools.AddChild(CoverPanel, prefabDiary);
+        NGUITools.AddChild(CoverPanel, prefabDiary);
     }
     
     private void DisplayDead()
@@ -434,7 +434,7 @@ public class Main : MonoBehaviour
             return;
         }
         
-        GameObject parentObj = NGUITools.AddChild(CoverPanel, prefabDeadscene);
+        NGUITools.AddChild(CoverPanel, prefabDeadscene);
     }
 
     private void DisplaySelectTarget()
@@ -518,8 +518,7 @@ public class Main : MonoBehaviour
     
     void LoadEventScene()
     {
-            string s = UserData.instance.NowScenario ().index;
-            SetEventScene(s);
+            SetEventScene(UserData.instance.NowScenario ().index);
     }
     
     //最も最近読んだidのシーンを読み込む
@@ -624,7 +623,7 @@ public class Main : MonoBehaviour
                 MemoWindow.LastMemo=memo;
                 MemoWindow.pic=pic;
 
-		GameObject parentObj = NGUITools.AddChild(CoverPanel, prefabMemo);
+		NGUITools.AddChild(CoverPanel, prefabMemo);
 		OpenMemo=true;
 		}
         #endregion
