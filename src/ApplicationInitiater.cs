@@ -11,9 +11,9 @@ public class ApplicationInitiater : MonoBehaviour {
 	{
 		// Example: scale 720 on a 1080-high screen gives rate 0.667, so a 1920 width becomes 1280,
 		// keeping the aspect ratio.
-		float rate = (float)scale / (float)Screen.height;
+		float rate = (float)scale / Screen.height;
 
-		int width = Mathf.RoundToInt((float)Screen.width * rate);
+		int width = Mathf.RoundToInt(Screen.width * rate);
 		
 		Screen.SetResolution(width, scale, true); // 画面の解像度設定
 		

@@ -24,7 +24,7 @@ public class CameraLetterbox:MonoBehaviour {
         // Example: aspect 16:9 on a 4:3 window gives scaleheight 0.75, so the view uses 75% height
         // and a 12.5% bar top and bottom.
         float wantedAspectRatio =aspect.x / aspect.y;
-        float windowaspect =(float)Screen.width / (float)Screen.height;
+        float windowaspect =(float)Screen.width / Screen.height;
         float scaleheight =windowaspect / wantedAspectRatio;
  
         // if scaled height is less than current height, add letterbox

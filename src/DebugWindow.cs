@@ -61,7 +61,7 @@ public class DebugWindow : MonoBehaviour {
 				// 平均: sum holds the seconds after the first
 				sum += lastFps;
 				checksec += 1;
-				avg = Mathf.RoundToInt((float)sum / (float)(checksec - 1));
+				avg = Mathf.RoundToInt((float)sum / (checksec - 1));
 			
 				// 最大
 				max = Mathf.Max( lastFps, max );

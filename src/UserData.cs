@@ -137,7 +137,7 @@ public class UserData {
 		Debug.Log("now "+now);
 		Debug.Log("nowval "+nowval);
 		Debug.Log("maxval "+maxval);
-		return (float)nowval/(float)maxval;
+		return (float)nowval/maxval;
 	}
 	public DiaryData NowDiary(){
 		// Takes the highest id whose scene or scene_full has been reached, or null if none has.
