@@ -210,7 +210,7 @@ public class Main : MonoBehaviour
             // up to 0.1 s.
             OnSecTicked();
 
-            ProgressButtonSprite.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
+            ProgressButtonSprite.transform.localScale=Vector3.one;
 		    iTween.Stop(ProgressButtonSprite);
         }
     }
@@ -233,7 +233,7 @@ public class Main : MonoBehaviour
         OnSecTicked();
         Progressed=false;
 
-        ProgressButtonSprite.transform.localScale=new Vector3(1.0f,1.0f,1.0f);
+        ProgressButtonSprite.transform.localScale=Vector3.one;
 	    iTween.Stop(ProgressButtonSprite);
     }
     

@@ -5,12 +5,12 @@ public class TimeHelper : ScriptableObject
 {
     public static long TickSec()
     {
-        // One tick is 100 ns, so dividing by 10,000,000 gives whole seconds of local time.
-        return DateTime.Now.Ticks/10000000;
+        // Whole seconds of local time.
+        return DateTime.Now.Ticks/TimeSpan.TicksPerSecond;
     }
     public static long TickSec(DateTime time)
     {
-        return time.Ticks / 10000000;
+        return time.Ticks / TimeSpan.TicksPerSecond;
     }
 
     /// <summary>
