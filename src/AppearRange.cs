@@ -26,13 +26,13 @@ public class AppearRange : MonoBehaviour {
 				targets.Add(transform.GetChild(i).gameObject);
 			}
 		}
-		StartCoroutine(Update1Sec());
+		StartCoroutine(UpdateTenthSec());
 	}
 	
 	void OnEnable(){
 	}
 
-	private IEnumerator Update1Sec(){
+	private IEnumerator UpdateTenthSec(){
 		while(true){
 			// True when the scene is inside the inclusive range; setting value to false inverts
 			// this, so children show only outside the range.

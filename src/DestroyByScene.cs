@@ -12,10 +12,10 @@ public class DestroyByScene : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        StartCoroutine(Update1Sec());
+        StartCoroutine(UpdateTenthSec());
 	}
 
-    private IEnumerator Update1Sec()
+    private IEnumerator UpdateTenthSec()
     {
         while (true)
         {

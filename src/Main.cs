@@ -93,16 +93,16 @@ public class Main : MonoBehaviour
         // Saved before any pan so SetCameraPan and SetCameraPress scale from the untouched rect.
         DefaultMainCameraAspect=MainCamera.camera.rect;
         
-        StartCoroutine(Update1sec());
+        StartCoroutine(UpdateTenthSec());
     }
 
         /// <summary>
-        /// Despite the name this ticks every 0.1 s, and ScenePast adds 0.1 per tick to match.
+        /// Ticks every 0.1 s, and ScenePast adds 0.1 per tick to match.
         /// </summary>
-        IEnumerator Update1sec(){
+        IEnumerator UpdateTenthSec(){
         #region 重要
             while(true){
-                OnSecTicked();
+                OnTenthSecTicked();
                 yield return new WaitForSeconds(0.1f);
             }
         #endregion
@@ -208,7 +208,7 @@ public class Main : MonoBehaviour
             Progressed=false;
             // An immediate tick refreshes the button and gauge for the new scene without waiting
             // up to 0.1 s.
-            OnSecTicked();
+            OnTenthSecTicked();
 
             ProgressButtonSprite.transform.localScale=Vector3.one;
 		    iTween.Stop(ProgressButtonSprite);
@@ -230,7 +230,7 @@ public class Main : MonoBehaviour
         ProgressScenario(true);
 
         ProgressButton.isEnabled=false;
-        OnSecTicked();
+        OnTenthSecTicked();
         Progressed=false;
 
         ProgressButtonSprite.transform.localScale=Vector3.one;
@@ -265,7 +265,7 @@ public class Main : MonoBehaviour
     /// Per-tick handling by scene type: 1 fills the gauge and auto-advances at 100%; 2 waits for
     /// the button; 5 advances after waitsec; 4 shows the select target once.
     /// </summary>
-    private void OnSecTicked()
+    private void OnTenthSecTicked()
     {
             Debug.Log ("Scene playing ... " + UserData.instance.NowScenario ().scenetype);
             

@@ -7,7 +7,7 @@ public class MainCamerawork : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(Update1Sec());
+		StartCoroutine(UpdateTenthSec());
 	}
 
 	
@@ -17,7 +17,7 @@ public class MainCamerawork : MonoBehaviour {
 	/// <summary>
 	/// Rotates slowly toward minus the scene number, 0.01 degrees every 0.1 s.
 	/// </summary>
-	IEnumerator Update1Sec() {
+	IEnumerator UpdateTenthSec() {
 		while(true) {
 			targetZ = -UserData.instance.data.scene;
 
