@@ -6,7 +6,7 @@ public class BalloonTap : MonoBehaviour
     /// <summary>
     /// The clip is shared by all balloons and loaded on first tap only.
     /// </summary>
-    static AudioClip s;
+    static AudioClip tapSound;
 	// Use this for initialization
 	void Start ()
         {
@@ -24,15 +24,15 @@ public class BalloonTap : MonoBehaviour
         }
         // If the clip is missing, the balloon is left in place instead of being destroyed
         // silently.
-        if(s==null){
-            s=Resources.Load<AudioClip>("balloon");
+        if(tapSound==null){
+            tapSound=Resources.Load<AudioClip>("balloon");
         }
-        if(s==null){
+        if(tapSound==null){
             return;
         }
         // PlayClipAtPoint makes its own temporary source, so the sound keeps playing after this
         // object is destroyed.
-        AudioSource.PlayClipAtPoint(s, Main.instance.MainCamera.transform.position,1);
+        AudioSource.PlayClipAtPoint(tapSound, Main.instance.MainCamera.transform.position,1);
         Destroy(gameObject);
     }
 }

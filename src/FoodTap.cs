@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FoodTap : MonoBehaviour {
 	
-	static AudioClip s;
+	static AudioClip tapSound;
 	
 	// Use this for initialization
 	void Start () {
@@ -20,13 +20,13 @@ public class FoodTap : MonoBehaviour {
     	}
 		// Clip is loaded once and shared by all instances; a missing clip leaves the object
 		// intact.
-		if(s == null) {
-			s = Resources.Load<AudioClip>("foodtap");
+		if(tapSound == null) {
+			tapSound = Resources.Load<AudioClip>("foodtap");
 		}
-		if(s == null) {
+		if(tapSound == null) {
 			return;
 		}
-		AudioSource.PlayClipAtPoint(s, Main.instance.MainCamera.transform.position);
+		AudioSource.PlayClipAtPoint(tapSound, Main.instance.MainCamera.transform.position);
 		GameObject.Destroy(gameObject);
 	}
 }

@@ -12,7 +12,7 @@ public class IMobileOnClick : MonoBehaviour {
     private const string SPOT_A = "YOUR_ANDROID_SPOT_ID"; // Android
     private const string SPOT_I = "YOUR_IOS_SPOT_ID"; // iOS
 
-    private bool val = false;
+    private bool showing = false;
 
 	/// <summary>
 	/// Registration uses the Android IDs regardless of platform.
@@ -31,18 +31,18 @@ public class IMobileOnClick : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// show is called every frame during the 2 s window after a tap.
-		if(val) {
+		if(showing) {
 			IMobileSdkAdsUnityPlugin.show(SPOT_A);
 		}
 	}
 	void OnClick() {
-		// Further taps are ignored until the 2 s wait resets val.
-		if(val) { return; }
-		val = true;
+		// Further taps are ignored until the 2 s wait resets showing.
+		if(showing) { return; }
+		showing = true;
 		StartCoroutine(WaitForEnd());
 	}
 	IEnumerator WaitForEnd() {
 		yield return new WaitForSeconds(2f);
-		val = false;
+		showing = false;
 	}
 }

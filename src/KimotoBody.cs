@@ -8,7 +8,7 @@ public class KimotoBody : MonoBehaviour {
 	
 	bool pushed = false;
 	
-	static AudioClip s;
+	static AudioClip tapSound;
 	
 	private float maxwidth = 0.1f; //首を横に振る際の左右の最大強度
 	
@@ -38,14 +38,14 @@ public class KimotoBody : MonoBehaviour {
 			"easetype", iTween.EaseType.linear
 				));
 		
-		if(s == null) {
-			s = Resources.Load<AudioClip>("hanged");
+		if(tapSound == null) {
+			tapSound = Resources.Load<AudioClip>("hanged");
 		}
-		if(s == null) {
+		if(tapSound == null) {
 			// If the clip is missing, pushed stays true and the object never accepts another tap.
 			return;
 		}
-		AudioSource.PlayClipAtPoint(s, Main.instance.MainCamera.transform.position, 0.5f);
+		AudioSource.PlayClipAtPoint(tapSound, Main.instance.MainCamera.transform.position, 0.5f);
 		
 		StartCoroutine(ReturnMove());
 	}

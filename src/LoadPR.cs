@@ -13,7 +13,7 @@ public class LoadPR : MonoBehaviour {
 	public string		ImageURL;
 
 	//data
-	private string		dist;
+	private string		linkURL;
 	//tex
 	private Texture2D	tex;
 
@@ -37,8 +37,8 @@ public class LoadPR : MonoBehaviour {
 
 		Hashtable LoadedData = HashtableHelper.ParseStrToTable(w.text, '}', '{');
 		// The link is keyed by the Unity platform name; no entry means the banner stays hidden.
-		dist = LoadedData.Contains(Application.platform.ToString()) ?(string)LoadedData[Application.platform.ToString()] : string.Empty;
-		if(dist != string.Empty) {
+		linkURL = LoadedData.Contains(Application.platform.ToString()) ?(string)LoadedData[Application.platform.ToString()] : string.Empty;
+		if(linkURL != string.Empty) {
 			DataLoaded = true;
 		}
 		OpenLink();
@@ -56,9 +56,9 @@ public class LoadPR : MonoBehaviour {
 
 	void OpenLink() {
 		if(DataLoaded && ImageLoaded) {
-			var tex2d = target.GetComponent<PRTexture>();
-			tex2d.SetTexture(tex);
-			tex2d.SetURL(dist);
+			var prTexture = target.GetComponent<PRTexture>();
+			prTexture.SetTexture(tex);
+			prTexture.SetURL(linkURL);
 			
 			target.enabled = blackback.enabled = true;
 		}

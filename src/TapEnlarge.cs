@@ -6,7 +6,7 @@ public class TapEnlarge : MonoBehaviour {
 	public GameObject targetp;
 	public GameObject targetc;
 	
-	static AudioClip s;
+	static AudioClip tapSound;
 	
 	private bool pushed = false;
 	
@@ -28,13 +28,13 @@ public class TapEnlarge : MonoBehaviour {
 		if(pushed) { return; }
 		pushed = true;
 		
-		if(s == null) {
-			s = Resources.Load<AudioClip>("limp");
+		if(tapSound == null) {
+			tapSound = Resources.Load<AudioClip>("limp");
 		}
-		if(s == null) {
+		if(tapSound == null) {
 			return;
 		}
-		AudioSource.PlayClipAtPoint(s, Main.instance.MainCamera.transform.position);
+		AudioSource.PlayClipAtPoint(tapSound, Main.instance.MainCamera.transform.position);
 		
 		StartCoroutine(EnlargeAnime());
 	}

@@ -4,7 +4,7 @@ public class TapVive : MonoBehaviour {
 	
 	public GameObject target;
 	
-	static AudioClip s;
+	static AudioClip tapSound;
 	
 	// Use this for initialization
 	void Start () {
@@ -29,12 +29,12 @@ public class TapVive : MonoBehaviour {
 				));
 		Handheld.Vibrate();
 		
-		if(s == null) {
-			s = Resources.Load<AudioClip>("blooded");
+		if(tapSound == null) {
+			tapSound = Resources.Load<AudioClip>("blooded");
 		}
-		if(s == null) {
+		if(tapSound == null) {
 			return;
 		}
-		AudioSource.PlayClipAtPoint(s, Main.instance.MainCamera.transform.position, .3f);
+		AudioSource.PlayClipAtPoint(tapSound, Main.instance.MainCamera.transform.position, .3f);
 	}
 }

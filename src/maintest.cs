@@ -3,7 +3,7 @@ using System.Linq;
 
 public class maintest : MonoBehaviour {
 
-	string val = string.Empty;
+	string index = string.Empty;
 	string num = "0";
 	string ending = "1";
 	// Use this for initialization
@@ -19,17 +19,17 @@ public class maintest : MonoBehaviour {
 	/// Start screen for jumping straight to a given scene, ending and clear count.
 	/// </summary>
 	void OnGUI () {
-		val = GUILayout.TextField(val);
+		index = GUILayout.TextField(index);
 		num = GUILayout.TextField(num);
 		ending = GUILayout.TextField(ending);
 
 		if(GUILayout.Button("Enter")) {
-			var n = ScenarioData.Masters.Where(m => m.index == val).FirstOrDefault();
+			var scenario = ScenarioData.Masters.Where(m => m.index == index).FirstOrDefault();
 			// An unmatched index, or non-numeric input that int.Parse throws on, changes nothing.
-			if(n == null) { return; }
+			if(scenario == null) { return; }
 			int endingNo = int.Parse(ending);
 			int count = int.Parse(num);
-			UserData.instance.data.scene = n.id;
+			UserData.instance.data.scene = scenario.id;
 			UserData.instance.data.WatchingEnding = endingNo;
 			// Needs the scene set first so NowScenario returns the chosen entry.
 			UserData.instance.data.sceneend = TimeHelper.TickSec() + UserData.instance.NowScenario().waitsec;
